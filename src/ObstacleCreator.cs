@@ -123,11 +123,10 @@ public class ObstacleCreator : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Indexes column-major (row + col * NUM_COLS), unlike loadLevel; it stays in bounds and unique
-	/// only while NUM_ROWS equals NUM_COLS.
+	/// Indexes column-major (row + col * NUM_ROWS), unlike loadLevel.
 	/// </summary>
 	private int getPos(int _col, int _row){
-		return _row + (_col * NUM_COLS);
+		return _row + (_col * NUM_ROWS);
 	}
 	
 	// Update is called once per frame
@@ -137,7 +136,7 @@ public class ObstacleCreator : MonoBehaviour {
 		// Every stored tile is toggled every frame: at most 2 * NUM_ROWS * NUM_COLS checks, 5000
 		// with the 50x50 defaults.
 		for (int i = 0; i < groundObjs.Length; i++){
-			if (groundObjs[i] == null) continue;
+			if (groundObjs[i] != null){
 			Vector2 gardPos = new Vector2(groundObjs[i].transform.position.x, groundObjs[i].transform.position.y);
 			if (Vector2.Distance(playerPos, gardPos) > 20f){
 				groundObjs[i].gameObject.SetActive(false);
@@ -145,10 +144,11 @@ public class ObstacleCreator : MonoBehaviour {
 			else{
 				groundObjs[i].gameObject.SetActive(true);
 			}
+			}
 
 			if (restObjs[i] != null){
 
-				gardPos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
+				Vector2 gardPos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
 				if (Vector2.Distance(playerPos, gardPos) > 20f){
 					restObjs[i].gameObject.SetActive(false);
 				}

@@ -126,7 +126,7 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 		}
 	}
 	private int getPos(int _col, int _row) {
-		return _row + (_col * NUM_COLS);
+		return _row + (_col * NUM_ROWS);
 	}
 	
 	// Update is called once per frame
@@ -145,7 +145,7 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 		Vector2 playerPos = new Vector2(playerObj.transform.position.x, playerObj.transform.position.y);
 
 		for (int i = 0; i < groundObjs.Length; i++){
-			if (groundObjs[i] == null) continue;
+			if (groundObjs[i] != null){
 			Vector2 gardPos = new Vector2(groundObjs[i].transform.position.x, groundObjs[i].transform.position.y);
 			if (Vector2.Distance(playerPos, gardPos) > 20f){
 				groundObjs[i].gameObject.SetActive(false);
@@ -153,10 +153,11 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 			else{
 				groundObjs[i].gameObject.SetActive(true);
 			}
+			}
 
 			if (restObjs[i] != null){
 
-				gardPos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
+				Vector2 gardPos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
 				if (Vector2.Distance(playerPos, gardPos) > 20f){
 					restObjs[i].gameObject.SetActive(false);
 				}

@@ -119,7 +119,6 @@ public class GameTests
 		Assert.Equal("multiconnect", Engine.scene);
 		run("wait 0.25");
 		Assert.Equal("multigame", Engine.scene);
-		run("wait 0.25");
 		Assert.Equal(new Vector3(1, 3, 0), GameObject.Find("PlayerMulti(Clone)").transform.position);
 		Assert.Equal(new Vector3(1, 3, -10), Camera.main.transform.position);
 		Assert.Equal(("Ann", "Bob"), (text("Name1"), text("Name2")));

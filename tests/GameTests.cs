@@ -81,6 +81,14 @@ public class GameTests
 		creator.NUM_COLS = 60;
 		Engine.frame();
 		Assert.False(tile("Ground0(Clone)", 59, 41).activeInHierarchy);
+		Host.start();
+		run("MenuController.gotoMultiplayer", "type Ann", "ConnectManager.onConnect", "wait 1", "join Bob");
+		SceneManager.LoadScene("multigame");
+		ObstacleCreatorMultiplayer multi = Engine.all<ObstacleCreatorMultiplayer>().Single();
+		multi.NUM_ROWS = 40;
+		multi.NUM_COLS = 60;
+		Engine.frame();
+		Assert.False(tile("Ground0(Clone)", 59, 41).activeInHierarchy);
 	}
 
 	[Fact]

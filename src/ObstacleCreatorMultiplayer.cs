@@ -146,8 +146,8 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 
 		for (int i = 0; i < groundObjs.Length; i++){
 			if (groundObjs[i] != null){
-			Vector2 gardPos = new Vector2(groundObjs[i].transform.position.x, groundObjs[i].transform.position.y);
-			if (Vector2.Distance(playerPos, gardPos) > 20f){
+			Vector2 tilePos = new Vector2(groundObjs[i].transform.position.x, groundObjs[i].transform.position.y);
+			if (Vector2.Distance(playerPos, tilePos) > 20f){
 				groundObjs[i].gameObject.SetActive(false);
 			}
 			else{
@@ -157,8 +157,8 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 
 			if (restObjs[i] != null){
 
-				Vector2 gardPos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
-				if (Vector2.Distance(playerPos, gardPos) > 20f){
+				Vector2 tilePos = new Vector2(restObjs[i].transform.position.x, restObjs[i].transform.position.y);
+				if (Vector2.Distance(playerPos, tilePos) > 20f){
 					restObjs[i].gameObject.SetActive(false);
 				}
 				else{

@@ -135,8 +135,7 @@ public class ObstacleCreatorMultiplayer : MonoBehaviour {
 		// default clone name and skips culling until it appears.
 		if (playerObj == null)
 		{
-			GameObject playerObjOb = null;
-			playerObjOb = GameObject.Find("PlayerMulti(Clone)");
+			GameObject playerObjOb = GameObject.Find("PlayerMulti(Clone)");
 			if(playerObjOb == null)
 				return;
 			playerObj = playerObjOb.GetComponent<PlayerControllerMultiplayer>();

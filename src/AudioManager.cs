@@ -75,7 +75,7 @@ public class AudioManager : MonoBehaviour
         source.PlayOneShot(lose);
     }
 
-    // play thrwo audio
+    // play throw audio
     public void throwP()
     {
         source.PlayOneShot(thrower);

@@ -17,7 +17,7 @@ public class EndTile : MonoBehaviour
     private void Awake()
     {
         // first deactivate all houses and renderer
-        for (int i  = 0;  i < houses.Length; i++)
+        for (int i = 0; i < houses.Length; i++)
         {
             houses[i].SetActive(false);
         }

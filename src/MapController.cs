@@ -16,10 +16,10 @@ public class MapController : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-		m_levelController. setMousePos();
+		m_levelController.setMousePos();
 	}
 	private void OnMouseDrag()
 	{
-		m_levelController. dragMouse();
+		m_levelController.dragMouse();
 	}
 }
